@@ -54,5 +54,5 @@ public static class Game
 	}
 
 	static GameObject Prefab(string name, string tag) =>
-		new GameObject(name) { tag = tag, active = false }.AddComponent<PCSirCar>().gameObject.AddComponent<BoxCollider2D>().gameObject;
+		new GameObject(name) { tag = tag, active = false }.AddComponent<Obstacle>().gameObject.AddComponent<BoxCollider2D>().gameObject;
 }

@@ -39,7 +39,7 @@ public class GameTests
 	[Fact]
 	public void TrafficAndRoadMove()
 	{
-		((PCSirCar)Drop(0, "").transform.GetComponent(typeof(PCSirCar))).move = true;
+		((Obstacle)Drop(0, "").transform.GetComponent(typeof(Obstacle))).move = true;
 		Assert.Contains("Car(1.3,-4.0)", Game.Play("40"));
 		Game.Play("59");
 		Assert.Equal(20, GameObject.Find("Road").transform.position.y);

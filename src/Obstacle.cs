@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PCSirCar : MonoBehaviour
+public class Obstacle : MonoBehaviour
 {
 	public bool move;
 	public float transpeed=0.05f;
