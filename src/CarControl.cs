@@ -131,8 +131,4 @@ public class CarControl : MonoBehaviour
 			}
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -28,8 +28,4 @@ public class Obstacle : MonoBehaviour
 			transpeed = -transpeed;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -17,8 +17,4 @@ public class RoadGoing : MonoBehaviour {
 						transform.position = new Vector3 (transform.position.x, resety, transform.position.z);
 
 	}
-
-	public void Main()
-	{
-	}
 }

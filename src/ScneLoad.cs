@@ -14,8 +14,4 @@ public class ScneLoad : MonoBehaviour {
 	{
 	}
 
-	public void Main()
-	{
-	}
-
 }
