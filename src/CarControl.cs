@@ -8,7 +8,7 @@ public class CarControl : MonoBehaviour
 
 	public Transform score;
 
-	public TextMesh s;
+	public TextMesh scoreText;
 	public int count;
 	public bool startgame;
 
@@ -23,7 +23,7 @@ public class CarControl : MonoBehaviour
 	public void Start () 
 	{
 		Screen.SetResolution (480, 854, true);
-		s = (TextMesh)score.GetComponent (typeof(TextMesh));
+		scoreText = (TextMesh)score.GetComponent (typeof(TextMesh));
 		score.active = false;
 		lasthigh = PlayerPrefs.GetInt ("High", 0);
 	}
@@ -76,7 +76,7 @@ public class CarControl : MonoBehaviour
 			if(!gameOver)
 			{
 				count++;
-				s.text = "Score : " + count;
+				scoreText.text = "Score : " + count;
 				if (Input.GetKey (KeyCode.A)) 
 				{
 					transform.position = new Vector3 (transform.position.x-translatespeed, transform.position.y, transform.position.z);

@@ -4,12 +4,12 @@ public class Obstacle : MonoBehaviour
 {
 	public bool move;
 	public float transpeed=0.05f;
-	public int r,chance=5;
+	public int roll,chance=5;
 
 	public void Start()
 	{
-		r = Random.Range (0, 10);
-		if (r > chance)
+		roll = Random.Range (0, 10);
+		if (roll > chance)
 			move = true;
 	}
 	public void OnBecameInvisible() 
